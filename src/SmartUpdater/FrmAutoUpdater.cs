@@ -70,11 +70,11 @@ namespace SmartUpdater
             _patchVer = patchVer;
 
             _updateFolder = updateFolder;
+            if (File.Exists(_dirVal + @"\https.txt"))
+                protocol = "https";
             _updateFileLink = GetUpdateFileLink(pName);
             _fileToExecuteAfterUpdate = fileToExecute;
             _localTxtFilePath = _dirVal + @"\ver.txt";
-            if (File.Exists(_dirVal + @"\https.txt"))
-                protocol = "https";
 
             _zipApi = new Ch.Zip();
             bool success = _zipApi.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");

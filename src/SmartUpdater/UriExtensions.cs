@@ -1,6 +1,9 @@
 /*
  * Returns a new Uri equal to the given one except for its port, built through UriBuilder.
  */
+/*
+ * Returns a new Uri equal to the given one except for its port, built through UriBuilder.
+ */
 using System;
 
 namespace SmartUpdater
