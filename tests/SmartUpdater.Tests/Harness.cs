@@ -94,8 +94,7 @@ namespace SmartUpdater.Tests
         public void Answer(string button = "OK|Retry|Yes")
         {
             string pattern = "^(" + button + ")$", dialog = null;
-            Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () =>
-                "no " + button + " dialog appeared; windows: " + string.Join(", ", Windows(".").Select(w => Xdotool("getwindowname " + w).Trim())));
+            Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () => "no " + button + " dialog appeared; " + Shown());
             Thread.Sleep(300);
             Xdotool("mousemove --window " + dialog + " 10 5 click 1");
             Until(() => !Windows(pattern).Contains(dialog), 30, () => "the dialog stayed open");
@@ -105,7 +104,7 @@ namespace SmartUpdater.Tests
 
         public static void Ends(Process program)
         {
-            Assert.True(program.WaitForExit(60000), "the program did not end");
+            Assert.True(program.WaitForExit(60000), "the program did not end; " + (program.HasExited ? "" : Shown()));
             Assert.Equal(0, program.ExitCode);
         }
 
@@ -114,6 +113,8 @@ namespace SmartUpdater.Tests
             try { _server.Kill(); } catch (InvalidOperationException) { }
             _server.WaitForExit(5000);
         }
+
+        static string Shown() => "windows: " + string.Join(", ", Windows(".").Select(w => Xdotool("getwindowname " + w).Trim()));
 
         static string[] Windows(string name)
         {

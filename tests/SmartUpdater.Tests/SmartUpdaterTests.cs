@@ -29,6 +29,23 @@ namespace SmartUpdater.Tests
                 "\r\n" + update + "," + patch + "\r\n100,100\r\nWhat is new\r\n";
         }
 
+        // Starts stax with the key, answers "Error in ZIP Api..." and the message that follows it,
+        // and waits for the end.
+        static void RunStax(Harness h, string key)
+        {
+            var program = h.Start(Exe, "stax", key);
+            h.Answer();
+            h.Answer();
+            Harness.Ends(program);
+        }
+
+        static void Refused(Harness h, params string[] args)
+        {
+            var program = h.Start(Exe, args);
+            h.Answer();
+            Harness.Ends(program);
+        }
+
         static string Ran(Harness h, string name) => File.ReadAllText(h.InstallFile(name));
 
         [Fact]
@@ -38,18 +55,14 @@ namespace SmartUpdater.Tests
             {
                 // A wrong count, an empty ver.txt, a ver.txt line without its patch value ("Error
                 // in Updater"), no ver.txt outside a smarttax folder: one message each, no check.
-                var runs = new[] { new[] { "1", "2", "3" }, null, null, null };
-                string[] verTexts = { "1.5,0", "\r\n\r\n", "2.0", null };
-                for (int i = 0; i < runs.Length; i++)
-                {
-                    if (verTexts[i] == null)
-                        File.Delete(h.InstallFile("ver.txt"));
-                    else
-                        File.WriteAllText(h.InstallFile("ver.txt"), verTexts[i]);
-                    var program = h.Start(Exe, runs[i] ?? new string[0]);
-                    h.Answer();
-                    Harness.Ends(program);
-                }
+                string ver = h.InstallFile("ver.txt");
+                Refused(h, "1", "2", "3");
+                File.WriteAllText(ver, "\r\n\r\n");
+                Refused(h);
+                File.WriteAllText(ver, "2.0");
+                Refused(h);
+                File.Delete(ver);
+                Refused(h);
                 Assert.DoesNotContain("GET", h.Log);
 
                 // Six arguments: every value from the command line.
@@ -100,10 +113,7 @@ namespace SmartUpdater.Tests
                 h.Serve(Primary + "/downloads/full.zip", Harness.Zip("newfile.txt", "v2", "sub/inner.txt", "inner"));
                 File.WriteAllText(h.InstallFile("left.TMP"), "");
                 File.WriteAllText(h.InstallFile("left.PendingOverwrite"), "");
-                var program = h.Start(Exe, "stax", "K3");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K3");
                 Assert.Equal("v2", Ran(h, "newfile.txt"));
                 Assert.Equal("inner", Ran(h, "sub/inner.txt"));
                 Assert.True(File.Exists(h.InstallFile("wsp1.ran")));
@@ -116,10 +126,7 @@ namespace SmartUpdater.Tests
                 File.WriteAllText(h.InstallFile("extractLocal.txt"), "");
                 h.Serve(StaxInfo, Info("3.0,0", "local.zip"));
                 h.Serve(Primary + "/downloads/local.zip", Harness.Zip("newfile.txt", "v3", "sub/deep/file.txt", "deep"));
-                program = h.Start(Exe, "stax", "K3");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K3");
                 Assert.Equal("v3", Ran(h, "newfile.txt"));
                 Assert.Equal("deep", Ran(h, "sub/deep/file.txt"));
                 Assert.False(Directory.Exists(h.InstallFile("Updates/tmp")));
@@ -128,10 +135,7 @@ namespace SmartUpdater.Tests
                 File.WriteAllText(h.InstallFile("ver.txt"), "1.5,0");
                 h.Serve(StaxInfo, Info("4.0,0", "setup.exe"));
                 h.Serve(Primary + "/downloads/setup.exe", Harness.MarkerExe);
-                program = h.Start(Exe, "stax", "K3");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K3");
                 Assert.True(File.Exists(h.InstallFile("Updates/setup.ran")));
                 Assert.StartsWith("4.0,0", Ran(h, "ver.txt"));
             }
@@ -145,10 +149,7 @@ namespace SmartUpdater.Tests
                 string info = Info("2.0,1", "full.zip");
                 h.Serve(StaxInfo, info);
                 h.Serve(Primary + "/downloads/patch.zip", Harness.Zip("patchfile.txt", "p1"));
-                var program = h.Start(Exe, "stax", "K4");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K4");
                 Assert.Equal("p1", Ran(h, "patchfile.txt"));
                 Assert.Equal(info, Ran(h, "ver.txt"));
                 Assert.Equal("open", Ran(h, "smarttax.ran"));
@@ -164,10 +165,7 @@ namespace SmartUpdater.Tests
                 h.Serve(StaxInfo, Info("2.0,1", "full.zip"));
                 h.Serve(Primary + "/downloads/full.zip", Harness.Zip("newfile.txt", "v2"));
                 h.Serve(Primary + "/downloads/patch.zip", Harness.Zip("patchfile.txt", "p1"));
-                var program = h.Start(Exe, "stax", "K5");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K5");
                 Assert.Equal("v2", Ran(h, "newfile.txt"));
                 Assert.Equal("p1", Ran(h, "patchfile.txt"));
                 Assert.True(File.Exists(h.InstallFile("wsp1.ran")));
@@ -183,10 +181,7 @@ namespace SmartUpdater.Tests
                 File.WriteAllText(h.InstallFile("https.txt"), "");
                 h.Serve(StaxInfo, Info("2.0,0", "full.zip"));
                 h.Serve(Primary + "/downloads/full.zip", Harness.Zip("newfile.txt", "v2"));
-                var program = h.Start(Exe, "stax", "K6");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K6");
                 Assert.Equal("v2", Ran(h, "newfile.txt"));
                 Assert.Contains("GET https://" + StaxInfo + " 200", h.Log);
                 Assert.Contains("GET https://" + Primary + "/downloads/full.zip 200", h.Log);
@@ -204,10 +199,7 @@ namespace SmartUpdater.Tests
                 File.Delete(h.InstallFile("server.txt"));
                 h.Serve(StaxInfo, Info("2.0,0", "full.zip"));
                 h.Serve(Primary + "/downloads/full.zip", Harness.Zip("newfile.txt", "v2"));
-                var program = h.Start(Exe, "stax", "K7");
-                h.Answer();
-                h.Answer();
-                Harness.Ends(program);
+                RunStax(h, "K7");
                 Assert.DoesNotContain("/downloads/", h.Log);
                 Assert.False(File.Exists(h.InstallFile("newfile.txt")));
                 Assert.Equal("1.5,0", Ran(h, "ver.txt"));
