@@ -24,6 +24,7 @@ namespace SmartUpdater.Tests
         readonly string _dir = Path.Combine(Path.GetTempPath(), "smartupdater-tests", Guid.NewGuid().ToString("N"));
         readonly Process _server;
         readonly int _port;
+        Process _program;
 
         public string Root { get; }
         public string Install { get; }
@@ -86,7 +87,9 @@ namespace SmartUpdater.Tests
 
         public Process Start(string exe, params string[] args)
         {
-            return StartProcess("mono", string.Join(" ", new[] { Path.Combine(Install, exe) }.Concat(args).Select(Quote)), Install, _port);
+            _program = StartProcess("mono", string.Join(" ", new[] { Path.Combine(Install, exe) }.Concat(args).Select(Quote)), Install, _port);
+            _program.StandardError.BaseStream.CopyToAsync(File.Create(Path.Combine(Install, exe + "." + _program.Id + ".err")));
+            return _program;
         }
 
         // Waits for the next message box, then clicks its button named button (by default its
@@ -94,7 +97,8 @@ namespace SmartUpdater.Tests
         public void Answer(string button = "OK|Retry|Yes")
         {
             string pattern = "^(" + button + ")$", dialog = null;
-            Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () => "no " + button + " dialog appeared; " + Shown());
+            Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () => "no " + button + " dialog appeared; " + Shown() +
+                (_program.HasExited ? "; the program ended with " + _program.ExitCode : "; the program runs"));
             Thread.Sleep(300);
             Xdotool("mousemove --window " + dialog + " 10 5 click 1");
             Until(() => !Windows(pattern).Contains(dialog), 30, () => "the dialog stayed open");
@@ -112,6 +116,7 @@ namespace SmartUpdater.Tests
         {
             try { _server.Kill(); } catch (InvalidOperationException) { }
             _server.WaitForExit(5000);
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
         static string Shown() => "windows: " + string.Join(", ", Windows(".").Select(w => Xdotool("getwindowname " + w).Trim()));
@@ -143,6 +148,7 @@ namespace SmartUpdater.Tests
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
+                RedirectStandardError = file == "mono",
                 WorkingDirectory = workingDirectory ?? Path.GetTempPath(),
             };
             info.EnvironmentVariables["HOME"] = Home;
