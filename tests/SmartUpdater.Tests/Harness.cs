@@ -25,6 +25,7 @@ namespace SmartUpdater.Tests
         readonly Process _server;
         readonly int _port;
         Process _program;
+        System.Threading.Tasks.Task<string> _programErrors;
 
         public string Root { get; }
         public string Install { get; }
@@ -88,7 +89,7 @@ namespace SmartUpdater.Tests
         public Process Start(string exe, params string[] args)
         {
             _program = StartProcess("mono", string.Join(" ", new[] { Path.Combine(Install, exe) }.Concat(args).Select(Quote)), Install, _port);
-            _program.StandardError.BaseStream.CopyToAsync(File.Create(Path.Combine(Install, exe + "." + _program.Id + ".err")));
+            _programErrors = _program.StandardError.ReadToEndAsync();
             return _program;
         }
 
@@ -98,7 +99,7 @@ namespace SmartUpdater.Tests
         {
             string pattern = "^(" + button + ")$", dialog = null;
             Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () => "no " + button + " dialog appeared; " + Shown() +
-                (_program.HasExited ? "; the program ended with " + _program.ExitCode : "; the program runs"));
+                (_program.HasExited ? "; the program ended with " + _program.ExitCode + ": " + _programErrors.Result : "; the program runs"));
             Thread.Sleep(300);
             Xdotool("mousemove --window " + dialog + " 10 5 click 1");
             Until(() => !Windows(pattern).Contains(dialog), 30, () => "the dialog stayed open");
