@@ -13,6 +13,7 @@ using System.ServiceModel;
 using System.Reflection;
 using System.IO.Compression;
 using System.Net.Cache;
+using System.Globalization;
 using Ch = Chilkat;
 
 namespace SmartUpdater
@@ -83,7 +84,7 @@ namespace SmartUpdater
 
             //check if extract locally mode is turned on, if turned on, we will extract zip file to _upDatefolder and then copy the files to destination folder as per the flag
             //file - extractLocal.txt used
-            if (File.Exists(@"extractLocal.txt"))
+            if (File.Exists(_dirVal + @"\extractLocal.txt"))
             {
                 _localExtractFirst = true;
                 txtResponse.AppendText("extract locally mode enabled...");
@@ -100,7 +101,7 @@ namespace SmartUpdater
             if (File.Exists(_dirVal + @"\server.txt"))
                 return true;
             else if (File.Exists(_dirVal + @"\client.txt"))
-                return true;
+                return false;
             else
             {
                 string root = Directory.GetDirectoryRoot(_dirVal);
@@ -122,16 +123,19 @@ namespace SmartUpdater
             //** for fetching latest version from internet
             try
             {
-                WebClient WebClient1 = new WebClient();
+                using (WebClient WebClient1 = new WebClient())
+                {
+                    WebClient1.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+                    WebClient1.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
 
-                WebClient1.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
-                WebClient1.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
+                    Stream str = WebClient1.OpenRead(_updateFileLink);
+                    using (StreamReader strr = new StreamReader(str))
+                    {
+                        string data = strr.ReadToEnd();
 
-                Stream str = WebClient1.OpenRead(_updateFileLink);
-                StreamReader strr = new StreamReader(str);
-                string data = strr.ReadToEnd();
-
-                return data;
+                        return data;
+                    }
+                }
 
 
             }
@@ -164,8 +168,8 @@ namespace SmartUpdater
                     //in updates.txt file - First line contains Build version and patchVersion (platform.patch);second line url of the new build;third line file name of the build with zip extension; fourth line file size of the zip file
                     //patchLink consists patch link,patchFileName,patch Size
 
-                    _updateVer = Convert.ToDouble(lines[0].Split(',')[0]);
-                    _updatePatchVer = Convert.ToDouble(lines[0].Split(',')[1]);
+                    _updateVer = Convert.ToDouble(lines[0].Split(',')[0], CultureInfo.InvariantCulture);
+                    _updatePatchVer = Convert.ToDouble(lines[0].Split(',')[1], CultureInfo.InvariantCulture);
 
                     if (_updateVer > _localVer)
                     {
@@ -655,6 +659,12 @@ namespace SmartUpdater
 
         private void DownloadUpdateOnlyCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Error in downloading update..." + e.Error.Message);
+                Close();
+                return;
+            }
             while (true)
             {
                 string step = "";
@@ -727,7 +737,7 @@ namespace SmartUpdater
                                     if (success != true)
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
-                                        return;
+                                        throw new Exception(_zipApi.LastErrorText);
                                     }
                                     try
                                     {
@@ -741,6 +751,7 @@ namespace SmartUpdater
                                             if (fileCount < 0)
                                             {
                                                 System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                                throw new Exception(_zipApi.LastErrorText);
                                             }
                                             else
                                             {
@@ -756,6 +767,7 @@ namespace SmartUpdater
                                             if (fileCount < 0)
                                             {
                                                 System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                                throw new Exception(_zipApi.LastErrorText);
                                             }
                                             else
                                             {
@@ -768,6 +780,7 @@ namespace SmartUpdater
                                         MessageBox.Show(ex.Message);
                                         MessageBox.Show("Error in extracting update. Kindly process manually...");
                                         Process.Start(file);
+                                        Environment.Exit(0);
                                     }
                                 }
                                 else
@@ -820,6 +833,12 @@ namespace SmartUpdater
 
         private void DownloadPatchOnlyCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Error in downloading patch..." + e.Error.Message);
+                Close();
+                return;
+            }
             string step = "";
             while (true)
             {
@@ -893,7 +912,7 @@ namespace SmartUpdater
                                     if (success != true)
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
-                                        return;
+                                        throw new Exception(_zipApi.LastErrorText);
                                     }
 
                                     if (_localExtractFirst)
@@ -906,6 +925,7 @@ namespace SmartUpdater
                                         if (fileCount < 0)
                                         {
                                             System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                            throw new Exception(_zipApi.LastErrorText);
                                         }
                                         else
                                         {
@@ -920,6 +940,7 @@ namespace SmartUpdater
                                         if (fileCount < 0)
                                         {
                                             System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                            throw new Exception(_zipApi.LastErrorText);
                                         }
                                         else
                                         {
@@ -991,6 +1012,12 @@ namespace SmartUpdater
 
         private void DownloadUpdateAndPatchCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Error in downloading update..." + e.Error.Message);
+                Close();
+                return;
+            }
             while (true)
             {
 
@@ -1051,7 +1078,7 @@ namespace SmartUpdater
                                     if (success != true)
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
-                                        return;
+                                        throw new Exception(_zipApi.LastErrorText);
                                     }
                                     if (_localExtractFirst)
                                     {
@@ -1063,6 +1090,7 @@ namespace SmartUpdater
                                         if (fileCount < 0)
                                         {
                                             System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                            throw new Exception(_zipApi.LastErrorText);
                                         }
                                         else
                                         {
@@ -1077,6 +1105,7 @@ namespace SmartUpdater
                                         if (fileCount < 0)
                                         {
                                             System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
+                                            throw new Exception(_zipApi.LastErrorText);
                                         }
                                         else
                                         {

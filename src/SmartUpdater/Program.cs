@@ -13,6 +13,7 @@ using System.IO;
 using System.Net.Security;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
+using System.Globalization;
 
 namespace SmartUpdater
 {
@@ -53,8 +54,8 @@ namespace SmartUpdater
 							MessageBox.Show("Local version file is empty. Kindly call customer care...");
 						else
 						{
-							double ver = Convert.ToDouble(data[0].Split(',')[0]);
-							double supverdt = Convert.ToDouble(data[0].Split(',')[1]);
+							double ver = Convert.ToDouble(data[0].Split(',')[0], CultureInfo.InvariantCulture);
+							double supverdt = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
 							Application.Run(new FrmAutoUpdater(Convert.ToDouble(ver), Convert.ToDouble(supverdt), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
 						}
 
@@ -64,7 +65,7 @@ namespace SmartUpdater
 						// Without ver.txt, only a folder whose lowercased path contains "smarttax"
 						// starts at version 1.00 with a second value of 0.
 						if(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToLower().Contains("smarttax"))
-							Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00"), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
+							Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00", CultureInfo.InvariantCulture), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
 						else
 						{
 							MessageBox.Show("Invalid folder: " + Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) ;
@@ -81,15 +82,15 @@ namespace SmartUpdater
 							MessageBox.Show("Local version file is empty. Kindly call customer care...");
 						else
 						{
-							double ver = Convert.ToDouble(data[0].Split(',')[0]);
-							double supverdt = Convert.ToDouble(data[0].Split(',')[1]);
+							double ver = Convert.ToDouble(data[0].Split(',')[0], CultureInfo.InvariantCulture);
+							double supverdt = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
 							Application.Run(new FrmAutoUpdater(Convert.ToDouble(ver), Convert.ToDouble(supverdt), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
 						}
 
 					}
 					else
 					{
-						Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00"), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
+						Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00", CultureInfo.InvariantCulture), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
 					}
 				}
 				else if (args.Length == 6)

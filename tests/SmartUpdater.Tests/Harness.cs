@@ -30,6 +30,9 @@ namespace SmartUpdater.Tests
         public string Root { get; }
         public string Install { get; }
 
+        // The program's LANG, which sets its culture under Mono (null: as the tests have it).
+        public string Lang { get; set; }
+
         public Harness(string project, string installFolder = "app")
         {
             Root = Path.Combine(_dir, "root");
@@ -88,7 +91,7 @@ namespace SmartUpdater.Tests
 
         public Process Start(string exe, params string[] args)
         {
-            _program = StartProcess("mono", string.Join(" ", new[] { Path.Combine(Install, exe) }.Concat(args).Select(Quote)), Install, _port);
+            _program = StartProcess("mono", string.Join(" ", new[] { Path.Combine(Install, exe) }.Concat(args).Select(Quote)), Install, _port, Lang);
             _programErrors = _program.StandardError.ReadToEndAsync();
             return _program;
         }
@@ -115,6 +118,7 @@ namespace SmartUpdater.Tests
 
         public void Dispose()
         {
+            try { _program?.Kill(); } catch (InvalidOperationException) { }
             try { _server.Kill(); } catch (InvalidOperationException) { }
             _server.WaitForExit(5000);
             try { Directory.Delete(_dir, true); } catch (IOException) { }
@@ -143,7 +147,7 @@ namespace SmartUpdater.Tests
                 Assert.True(DateTime.Now < end, DateTime.Now < end ? "" : failure());
         }
 
-        static Process StartProcess(string file, string args, string workingDirectory, int port = 0)
+        static Process StartProcess(string file, string args, string workingDirectory, int port = 0, string lang = null)
         {
             ProcessStartInfo info = new ProcessStartInfo(file, args)
             {
@@ -156,6 +160,8 @@ namespace SmartUpdater.Tests
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (port != 0)
                 info.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + port;
+            if (lang != null)
+                info.EnvironmentVariables["LANG"] = lang;
             Process process = Process.Start(info);
             if (file != "xdotool")
                 process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);

@@ -83,6 +83,17 @@ namespace SmartUpdater.Tests
                 Assert.DoesNotContain("UpdateVersion", h.Log);
                 Assert.Equal("open", Ran(h, "smarttax.ran"));
             }
+            using (Harness h = Install(ver: "1.50,0"))
+            {
+                // A machine whose decimal separator is a comma reads ver.txt and the update-info
+                // file with their dots: 1.50 is older than 2.0.
+                h.Lang = "de_DE.UTF-8";
+                h.Serve(StaxInfo, Info("2.0,0", "full.zip"));
+                h.Serve(Primary + "/downloads/full.zip", Harness.Zip("newfile.txt", "v2"));
+                RunStax(h, "K1");
+                Assert.Equal("v2", Ran(h, "newfile.txt"));
+                Assert.Contains("UpdateVersion product=stax key=K1 version=20", h.Log);
+            }
         }
 
         [Fact]
@@ -138,6 +149,41 @@ namespace SmartUpdater.Tests
                 RunStax(h, "K3");
                 Assert.True(File.Exists(h.InstallFile("Updates/setup.ran")));
                 Assert.StartsWith("4.0,0", Ran(h, "ver.txt"));
+            }
+        }
+
+        [Fact]
+        public void A3_ADownloadThatFailsOrCannotBeUnpackedIsShownAndNotRecorded()
+        {
+            using (Harness h = Install())
+            {
+                // No download (404): said at once, and closing starts the product again.
+                h.Serve(StaxInfo, Info("2.0,0", "full.zip"));
+                var program = h.Start(Exe, "stax", "K3");
+                h.Answer();
+                h.Answer();
+                Harness.Ends(program);
+                Assert.Equal("open", Ran(h, "smarttax.ran"));
+
+                // A download that is no zip: its error and Retry/Cancel after "Pl close...".
+                h.Serve(Primary + "/downloads/full.zip", "not a zip");
+                program = h.Start(Exe, "stax", "K3");
+                h.Answer();
+                h.Answer();
+                h.Answer();
+                h.Answer("Cancel");
+                program.Kill();
+
+                // A zip whose file cannot be written (over the Updates folder): its error, then
+                // "Error in extracting update. Kindly process manually...".
+                h.Serve(Primary + "/downloads/full.zip", Harness.Zip("Updates", "x"));
+                program = h.Start(Exe, "stax", "K3");
+                for (int i = 0; i < 4; i++)
+                    h.Answer();
+                program.Kill();
+                Assert.Equal("1.5,0", Ran(h, "ver.txt"));
+                Assert.DoesNotContain("UpdateVersion", h.Log);
+                Assert.False(File.Exists(h.InstallFile("wsp1.ran")));
             }
         }
 
