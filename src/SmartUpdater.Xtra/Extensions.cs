@@ -25,7 +25,7 @@ namespace SmartUpdater
         public static bool IsNumeric(this string obj)
         {
 
-            return Regex.IsMatch(obj, @"\d");
+            return Regex.IsMatch(obj, @"^\d+$");
         }
 
         public static Int32? InullSafe(this object obj)
@@ -64,12 +64,12 @@ namespace SmartUpdater
 
         public static string DateSafe(this object obj)
         {
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            CultureInfo enGB = new CultureInfo("en-GB");
             var str = NullSafe(obj).Replace('-', '/');
             double x;
-            if (double.TryParse(str, out x))
+            if (double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, enGB, out x) && x > -657435 && x < 2958466)
             {
-                return DateTime.FromOADate(x).ToString("dd/MM/yyyy");
+                return DateTime.FromOADate(x).ToString("dd/MM/yyyy", enGB);
             }
             return str.Length >= 10 ? str.Substring(0, 10) : String.Empty;
 
@@ -82,7 +82,7 @@ namespace SmartUpdater
 
         internal static string StripQuotes(this string s)
         {
-            if (s.EndsWith("\"") && s.StartsWith("\""))
+            if (s.Length > 1 && s.EndsWith("\"") && s.StartsWith("\""))
             {
                 return s.Substring(1, s.Length - 2);
             }

@@ -12,6 +12,7 @@ using System.ComponentModel;
 using Ionic.Zip;
 using Microsoft.VisualBasic.FileIO;
 using System.Net.Cache;
+using System.Globalization;
 
 namespace SmartUpdater
 {
@@ -65,14 +66,18 @@ namespace SmartUpdater
         {
             try
             {
-                WebClient client = new WebClient();
-                client.Headers.Add("user-agent", "Mozilla/5.0 (Windows NT 10.0; WOW64; rv:53.0) Gecko/20100101 Firefox/53.0");
+                using (WebClient client = new WebClient())
+                {
+                    client.Headers.Add("user-agent", "Mozilla/5.0 (Windows NT 10.0; WOW64; rv:53.0) Gecko/20100101 Firefox/53.0");
 
-                client.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
-                Stream stream = client.OpenRead(_updateFileLink);
-                StreamReader reader = new StreamReader(stream);
-                String content = reader.ReadToEnd();
-                return content;
+                    client.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+                    Stream stream = client.OpenRead(_updateFileLink);
+                    using (StreamReader reader = new StreamReader(stream))
+                    {
+                        String content = reader.ReadToEnd();
+                        return content;
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -88,7 +93,7 @@ namespace SmartUpdater
                 try
                 {
                     string data = GetLatestVerionFile();
-                    _updateVer = Convert.ToDouble(data.Split('\r', '\n').FirstOrDefault());
+                    _updateVer = Convert.ToDouble(data.Split('\r', '\n').FirstOrDefault(), CultureInfo.InvariantCulture);
 
                     if (_updateVer > _localVer)
                     {
@@ -334,6 +339,12 @@ namespace SmartUpdater
 
         private void DownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Error in downloading update..." + e.Error.Message);
+                Close();
+                return;
+            }
             while (true)
             {
                 try

@@ -87,6 +87,13 @@ namespace SmartUpdater.Tests
                 h.Answer();
                 Harness.Ends(program);
                 Assert.True(File.Exists(h.InstallFile("Updates/setup.ran")));
+
+                // A download that fails is said at once: nothing copied to the share or unpacked.
+                h.Serve(Main + "/updates/sgst.txt", Info("4.0", "missing.zip"));
+                program = h.Start(Exe, "3.0", h.InstallFile("Updates"), "sgst", "", server);
+                h.Answer();
+                Harness.Ends(program);
+                Assert.False(File.Exists(Path.Combine(share, "missing.zip")));
             }
         }
 
