@@ -47,7 +47,7 @@ namespace SmartUpdater
 					if (File.Exists(file))
 					{
 						// Blank lines are dropped, so the first non-empty line holds the values,
-						// e.g. "2.5,3" gives ver 2.5 and supverdt 3; a line without a comma throws
+						// e.g. "2.5,3" gives ver 2.5 and patchVer 3; a line without a comma throws
 						// and lands in the catch below.
 						string[] data = File.ReadAllText(file).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 						if (data.Length == 0)
@@ -55,8 +55,8 @@ namespace SmartUpdater
 						else
 						{
 							double ver = Convert.ToDouble(data[0].Split(',')[0], CultureInfo.InvariantCulture);
-							double supverdt = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
-							Application.Run(new FrmAutoUpdater(Convert.ToDouble(ver), Convert.ToDouble(supverdt), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
+							double patchVer = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
+							Application.Run(new FrmAutoUpdater(ver, patchVer, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
 						}
 
 					}
@@ -65,7 +65,7 @@ namespace SmartUpdater
 						// Without ver.txt, only a folder whose lowercased path contains "smarttax"
 						// starts at version 1.00 with a second value of 0.
 						if(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToLower().Contains("smarttax"))
-							Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00", CultureInfo.InvariantCulture), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
+							Application.Run(new FrmAutoUpdater(1.00, 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", "stax", "", "wsp1.exe"));
 						else
 						{
 							MessageBox.Show("Invalid folder: " + Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) ;
@@ -83,14 +83,14 @@ namespace SmartUpdater
 						else
 						{
 							double ver = Convert.ToDouble(data[0].Split(',')[0], CultureInfo.InvariantCulture);
-							double supverdt = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
-							Application.Run(new FrmAutoUpdater(Convert.ToDouble(ver), Convert.ToDouble(supverdt), Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
+							double patchVer = Convert.ToDouble(data[0].Split(',')[1], CultureInfo.InvariantCulture);
+							Application.Run(new FrmAutoUpdater(ver, patchVer, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
 						}
 
 					}
 					else
 					{
-						Application.Run(new FrmAutoUpdater(Convert.ToDouble("1.00", CultureInfo.InvariantCulture), 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
+						Application.Run(new FrmAutoUpdater(1.00, 0, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Updates", args[0], args[1], "wsp1.exe"));
 					}
 				}
 				else if (args.Length == 6)
