@@ -123,17 +123,15 @@ namespace SmartUpdater
             //** for fetching latest version from internet
             try
             {
-                using (WebClient WebClient1 = new WebClient())
+                using (WebClient client = new WebClient())
                 {
-                    WebClient1.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
-                    WebClient1.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
+                    client.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+                    client.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
 
-                    Stream str = WebClient1.OpenRead(_updateFileLink);
-                    using (StreamReader strr = new StreamReader(str))
+                    Stream stream = client.OpenRead(_updateFileLink);
+                    using (StreamReader reader = new StreamReader(stream))
                     {
-                        string data = strr.ReadToEnd();
-
-                        return data;
+                        return reader.ReadToEnd();
                     }
                 }
 
@@ -362,8 +360,8 @@ namespace SmartUpdater
 
                     });
                     MessageBox.Show("Error in updating..." + ex.Message);
-                    DialogResult result2 = MessageBox.Show("Retry checking for Update???", "Retry Update ", MessageBoxButtons.RetryCancel);
-                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                    DialogResult result = MessageBox.Show("Retry checking for Update???", "Retry Update ", MessageBoxButtons.RetryCancel);
+                    if (result == System.Windows.Forms.DialogResult.Retry)
                     {
                         continue;
                     }
@@ -418,8 +416,7 @@ namespace SmartUpdater
                         }
 
                         string url = protocol + "://www.vendor-primary.example/Updates/staxUpdate.txt";
-                        bool flag = IsUrlAvailable(url);
-                        if (!flag)
+                        if (!IsUrlAvailable(url))
                             url = protocol + "://www.vendor-secondary.example/Updates/staxUpdate.txt";
                         return url;
                     }
@@ -429,8 +426,7 @@ namespace SmartUpdater
                         _exefileName = _dirVal + @"\smarttds.exe";
 
                         string url = protocol + "://www.vendor-primary.example/Updates/stdsUpdate.txt";
-                        bool flag = IsUrlAvailable(url);
-                        if (!flag)
+                        if (!IsUrlAvailable(url))
                             url = protocol + "://www.vendor-secondary.example/Updates/stdsUpdate.txt";
                         return url;
                     }
@@ -457,16 +453,14 @@ namespace SmartUpdater
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {
-                    var statusCode = response.StatusCode;
-                    bool exists = (statusCode == HttpStatusCode.OK); //Returns True if the status is OK
-                    return exists;
+                    return response.StatusCode == HttpStatusCode.OK; //Returns True if the status is OK
                 }
             }
-            catch (WebException ex)
+            catch (WebException)
             {
                 return false; //Any WebException you'll want to return as false (false meaning the page does NOT exist)
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return false;
@@ -475,30 +469,30 @@ namespace SmartUpdater
         /// <summary>
         /// update Version and product name for checking updation for regkey
         /// </summary>
-        public void UpdateVersion(string pname, string regkey, double ver, bool val = true)
+        public void UpdateVersion(string pname, string regkey, double ver, bool verSpecified = true)
         {
             try
             {
                 if (File.Exists(_dirVal + @"\https.txt"))
                 {
-                    ServiceVerTrackerHttpsClient smsend = new ServiceVerTrackerHttpsClient(
+                    ServiceVerTrackerHttpsClient client = new ServiceVerTrackerHttpsClient(
                         new WebHttpBinding(WebHttpSecurityMode.Transport),
                         new EndpointAddress("https://vendor-primary.example/checking/ServiceVerTrackerHttps.svc")
                     );
-                    smsend.ChannelFactory.Endpoint.Behaviors.Add(new System.ServiceModel.Description.WebHttpBehavior
+                    client.ChannelFactory.Endpoint.Behaviors.Add(new System.ServiceModel.Description.WebHttpBehavior
                     {
                         DefaultOutgoingRequestFormat = System.ServiceModel.Web.WebMessageFormat.Xml,
                         DefaultBodyStyle = System.ServiceModel.Web.WebMessageBodyStyle.Wrapped
                     });
-                    smsend.UpdateVersion(pname, regkey, ver);
+                    client.UpdateVersion(pname, regkey, ver);
                 }
                 else
                 {
-                    ServiceVerTracker smsend = new ServiceVerTracker();
-                    smsend.UpdateVersion(pname, regkey, ver, val);
+                    ServiceVerTracker client = new ServiceVerTracker();
+                    client.UpdateVersion(pname, regkey, ver, verSpecified);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -582,7 +576,6 @@ namespace SmartUpdater
                         wc.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
                         wc.DownloadFileCompleted += DownloadPatchOnlyCompleted;
                         wc.DownloadProgressChanged += wc_DownloadProgressChanged;
-                        _showFileSize = _patchSize;
                         Uri uri = new Uri(_patchLink);
                         if (protocol == "https")
                             uri = uri.SetPort(443);
@@ -643,11 +636,11 @@ namespace SmartUpdater
                 }
                 else// take execpted file size as received bytes length
                 {
-                    double bytesReceieved = double.Parse(e.BytesReceived.ToString());
-                    double perc = bytesReceieved / _showFileSize * 100;
+                    double bytesReceived = e.BytesReceived;
+                    double perc = bytesReceived / _showFileSize * 100;
                     if (perc > 100) perc = 100;
                     progressDownload.Value = int.Parse(Math.Round(perc).ToString());
-                    lblDownloadStatus.Text = "Downloaded " + (bytesReceieved / 1024).ToString("00") + " kb of " + (_showFileSize / 1024).ToString("00") + " kb";
+                    lblDownloadStatus.Text = "Downloaded " + (bytesReceived / 1024).ToString("00") + " kb of " + (_showFileSize / 1024).ToString("00") + " kb";
                 }
             }
             catch (Exception ex)
@@ -733,8 +726,7 @@ namespace SmartUpdater
                                     });
 
                                     step = "(MAIN_UPDATE) extracting zip files to " + Directory.GetParent(file).Parent.FullName; // directory of update file minus temp file
-                                    bool success = _zipApi.OpenZip(file);
-                                    if (success != true)
+                                    if (!_zipApi.OpenZip(file))
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
                                         throw new Exception(_zipApi.LastErrorText);
@@ -785,8 +777,8 @@ namespace SmartUpdater
                                 }
                                 else
                                 {
-                                    DialogResult result2 = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
-                                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                                    DialogResult result = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
+                                    if (result == System.Windows.Forms.DialogResult.Retry)
                                     {
                                         continue;
                                     }
@@ -821,8 +813,8 @@ namespace SmartUpdater
                 catch (Exception ex)
                 {
                     MessageBox.Show(step + ": " + ex.Message);
-                    DialogResult result2 = MessageBox.Show("Retry Update Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
-                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                    DialogResult result = MessageBox.Show("Retry Update Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
+                    if (result == System.Windows.Forms.DialogResult.Retry)
                     {
                         continue;
                     }
@@ -908,8 +900,7 @@ namespace SmartUpdater
                                     });
 
                                     step = "(PATCH_UPDATE) extracting zip files to " + Directory.GetParent(file).Parent.FullName; // directory of update file minus temp file
-                                    bool success = _zipApi.OpenZip(file);
-                                    if (success != true)
+                                    if (!_zipApi.OpenZip(file))
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
                                         throw new Exception(_zipApi.LastErrorText);
@@ -950,8 +941,8 @@ namespace SmartUpdater
                                 }
                                 else
                                 {
-                                    DialogResult result2 = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
-                                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                                    DialogResult result = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
+                                    if (result == System.Windows.Forms.DialogResult.Retry)
                                     {
                                         continue;
                                     }
@@ -1000,8 +991,8 @@ namespace SmartUpdater
                 catch (Exception ex)
                 {
                     MessageBox.Show(step + ": " + ex.Message);
-                    DialogResult result2 = MessageBox.Show("Retry Patch Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
-                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                    DialogResult result = MessageBox.Show("Retry Patch Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
+                    if (result == System.Windows.Forms.DialogResult.Retry)
                     {
                         continue;
                     }
@@ -1074,8 +1065,7 @@ namespace SmartUpdater
                                         txtResponse.AppendText("\r\n\r\nExtracting Files");
                                     });
 
-                                    bool success = _zipApi.OpenZip(file);
-                                    if (success != true)
+                                    if (!_zipApi.OpenZip(file))
                                     {
                                         System.Diagnostics.Debug.WriteLine(_zipApi.LastErrorText);
                                         throw new Exception(_zipApi.LastErrorText);
@@ -1137,8 +1127,8 @@ namespace SmartUpdater
                                 }
                                 else
                                 {
-                                    DialogResult result2 = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
-                                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                                    DialogResult result = MessageBox.Show("Update file not available, Retry???", "Retry Update File check", MessageBoxButtons.RetryCancel);
+                                    if (result == System.Windows.Forms.DialogResult.Retry)
                                     {
                                         continue;
                                     }
@@ -1160,8 +1150,8 @@ namespace SmartUpdater
                 {
                     MessageBox.Show(ex.Message);
 
-                    DialogResult result2 = MessageBox.Show("Retry Update Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
-                    if (result2 == System.Windows.Forms.DialogResult.Retry)
+                    DialogResult result = MessageBox.Show("Retry Update Installation???", "Retry Installation", MessageBoxButtons.RetryCancel);
+                    if (result == System.Windows.Forms.DialogResult.Retry)
                     {
                         continue;
                     }
