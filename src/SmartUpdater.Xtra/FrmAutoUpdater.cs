@@ -74,8 +74,7 @@ namespace SmartUpdater
                     Stream stream = client.OpenRead(_updateFileLink);
                     using (StreamReader reader = new StreamReader(stream))
                     {
-                        String content = reader.ReadToEnd();
-                        return content;
+                        return reader.ReadToEnd();
                     }
                 }
             }
@@ -150,9 +149,8 @@ namespace SmartUpdater
 
                                         if (!String.IsNullOrEmpty(_fileToExecute))
                                         {
-                                            string fileToExec = _fileToExecute;
-                                            if (File.Exists(fileToExec))
-                                                Process.Start(fileToExec);
+                                            if (File.Exists(_fileToExecute))
+                                                Process.Start(_fileToExecute);
                                         }
                                     }
                                     else
@@ -284,11 +282,10 @@ namespace SmartUpdater
                         client.Headers.Add("user-agent", "Mozilla/5.0 (Windows NT 10.0; WOW64; rv:53.0) Gecko/20100101 Firefox/53.0");
                         client.DownloadFileCompleted += new AsyncCompletedEventHandler(DownloadCompleted);
                         client.DownloadProgressChanged += wc_DownloadProgressChanged;
-                        var url = _downloadLink;
                         var path = Path.GetFullPath( _updateFolder + "/" + _downloadFileName);
                         if (!Directory.Exists(_updateFolder))
                             Directory.CreateDirectory(_updateFolder);
-                        client.DownloadFileAsync(new System.Uri(url), path);   
+                        client.DownloadFileAsync(new System.Uri(_downloadLink), path);   
                     }
                     catch (System.Exception ex)
                     {
@@ -322,7 +319,7 @@ namespace SmartUpdater
                 }
                 else
                 {
-                    double bytesIn = double.Parse(e.BytesReceived.ToString());
+                    double bytesIn = e.BytesReceived;
                     double percentage = bytesIn/_fileSize*100;
                     if (percentage > 100)
                         percentage = 100;
@@ -368,8 +365,6 @@ namespace SmartUpdater
                             {
                                 if (File.Exists(pathFrom))
                                 {
-                                    string convertedFileName = pathFrom;
-
                                     if (!String.IsNullOrEmpty(_serverName) && Directory.Exists(@"\\" + _serverName + @"\" + _productName + @" Updates"))
                                     {
                                         if (!Environment.MachineName.Equals(_serverName, StringComparison.InvariantCultureIgnoreCase))
@@ -379,17 +374,16 @@ namespace SmartUpdater
                                     BeginInvoke((MethodInvoker)(() => txtResponse.AppendText("\r\n\r\nExtracting Files")));
 
                                     ReadOptions options =  new ReadOptions();
-                                    using (ZipFile zip1 = ZipFile.Read(convertedFileName, options))
+                                    using (ZipFile zip1 = ZipFile.Read(pathFrom, options))
                                     {
-                                        zip1.ExtractAll(Directory.GetParent(convertedFileName).Parent.FullName, ExtractExistingFileAction.OverwriteSilently);
+                                        zip1.ExtractAll(Directory.GetParent(pathFrom).Parent.FullName, ExtractExistingFileAction.OverwriteSilently);
                                     }
 
 
                                     if (!String.IsNullOrEmpty(_fileToExecute))
                                     {
-                                        string fileToExec = _fileToExecute;
-                                        if (File.Exists(fileToExec))
-                                            Process.Start(fileToExec);
+                                        if (File.Exists(_fileToExecute))
+                                            Process.Start(_fileToExecute);
                                     }
 
                                     break;
@@ -449,7 +443,7 @@ namespace SmartUpdater
         {
             WebClient client = new WebClient();
             client.Headers.Add("user-agent", "Mozilla/5.0 (Windows NT 10.0; WOW64; rv:53.0) Gecko/20100101 Firefox/53.0");
-            client.DownloadFile("http://www.updates-main.example/downloads/Sdf/Update" + _updateVer + ".msi", @"" + _updateFolder + "/" + "Update" + _updateVer + ".msi");
+            client.DownloadFile("http://www.updates-main.example/downloads/Sdf/Update" + _updateVer + ".msi", _updateFolder + "/" + "Update" + _updateVer + ".msi");
         }
 
         private void bwDownload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
