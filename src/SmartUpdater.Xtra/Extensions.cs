@@ -53,8 +53,8 @@ namespace SmartUpdater
             {
                 DateTime result;
 
-                CultureInfo enGB = new CultureInfo("en-IE");
-                if (!DateTime.TryParseExact(obj, "dd/MM/yyyy", enGB, DateTimeStyles.None, out result))
+                CultureInfo enIE = new CultureInfo("en-IE");
+                if (!DateTime.TryParseExact(obj, "dd/MM/yyyy", enIE, DateTimeStyles.None, out result))
                 {
                     return false;
                 }
@@ -95,7 +95,7 @@ namespace SmartUpdater
         public static string[] BifurcateName(this string p)
         {
             var names = new[] {"", "", ""};
-            if (string.IsNullOrEmpty(p)) return names;;
+            if (string.IsNullOrEmpty(p)) return names;
 
             var arr1 = p.Trim().Split(' ');
             switch (arr1.Length)
