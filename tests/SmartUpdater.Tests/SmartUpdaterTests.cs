@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SmartUpdater.Tests
 {
-    // Jobs A1 to A9 of SmartUpdater.exe, each run as a user would: the built exe in an install
+    // The jobs of SmartUpdater.exe, each run as a user would: the built exe in an install
     // folder of its own, against the stand-in update server, its dialogs answered.
     public class SmartUpdaterTests
     {
@@ -49,7 +49,7 @@ namespace SmartUpdater.Tests
         static string Ran(Harness h, string name) => File.ReadAllText(h.InstallFile(name));
 
         [Fact]
-        public void A1_StartReadsVerTxtOrTheArgumentsAndRefusesOtherwise()
+        public void StartReadsVerTxtOrTheArgumentsAndRefusesOtherwise()
         {
             using (Harness h = Install())
             {
@@ -97,7 +97,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A2_NothingNewerReportsTheVersionAndStartsTheProduct()
+        public void NothingNewerReportsTheVersionAndStartsTheProduct()
         {
             using (Harness h = Install(ver: "2.0,0"))
             {
@@ -115,7 +115,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A3_FullUpdateUnpacksOverTheFolderRewritesVerTxtAndReports()
+        public void FullUpdateUnpacksOverTheFolderRewritesVerTxtAndReports()
         {
             using (Harness h = Install())
             {
@@ -153,7 +153,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A3_ADownloadThatFailsOrCannotBeUnpackedIsShownAndNotRecorded()
+        public void ADownloadThatFailsOrCannotBeUnpackedIsShownAndNotRecorded()
         {
             using (Harness h = Install())
             {
@@ -188,7 +188,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A4_PatchOnlyUnpacksThePatchAndStartsTheProduct()
+        public void PatchOnlyUnpacksThePatchAndStartsTheProduct()
         {
             using (Harness h = Install(ver: "2.0,0"))
             {
@@ -204,7 +204,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A5_UpdateAndPatchUnpacksBoth()
+        public void UpdateAndPatchUnpacksBoth()
         {
             using (Harness h = Install())
             {
@@ -220,7 +220,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A6_HttpsTxtTakesEveryRequestAndTheReportOverHttps()
+        public void HttpsTxtTakesEveryRequestAndTheReportOverHttps()
         {
             using (Harness h = Install())
             {
@@ -238,7 +238,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A7_NewerVersionOnAClientMachineIsRefused()
+        public void NewerVersionOnAClientMachineIsRefused()
         {
             using (Harness h = Install())
             {
@@ -253,7 +253,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A8_FetchErrorOffersRetryWhichFetchesAgain()
+        public void FetchErrorOffersRetryWhichFetchesAgain()
         {
             using (Harness h = Install(ver: "2.0,0"))
             {
@@ -272,7 +272,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void A9_ClosingTheWindowStartsTheProductOrSaysItIsMissing()
+        public void ClosingTheWindowStartsTheProductOrSaysItIsMissing()
         {
             using (Harness h = Install())
             {

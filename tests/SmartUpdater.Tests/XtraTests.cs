@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SmartUpdater.Tests
 {
-    // Jobs B1 to B4 of the DevExpress updater, run as a user would against the stand-in server:
+    // The jobs of the DevExpress updater, run as a user would against the stand-in server:
     // <exe> <version> <updateFolder> <product> <regkey> [serverName].
     public class XtraTests
     {
@@ -28,7 +28,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void B1_StartShowsTheWindowAndReportsTheInstalledVersionAtOnce()
+        public void StartShowsTheWindowAndReportsTheInstalledVersionAtOnce()
         {
             using (Harness h = new Harness("SmartUpdater.Xtra"))
             {
@@ -47,7 +47,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void B2_NothingNewerClosesTheWindow()
+        public void NothingNewerClosesTheWindow()
         {
             using (Harness h = new Harness("SmartUpdater.Xtra"))
             {
@@ -65,7 +65,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void B3_UpdateUnpacksOverTheFolderAndCopiesToTheServerShare()
+        public void UpdateUnpacksOverTheFolderAndCopiesToTheServerShare()
         {
             using (Harness h = new Harness("SmartUpdater.Xtra"))
             {
@@ -98,7 +98,7 @@ namespace SmartUpdater.Tests
         }
 
         [Fact]
-        public void B4_InstallsFromTheServerShareWithoutADownload()
+        public void InstallsFromTheServerShareWithoutADownload()
         {
             using (Harness h = new Harness("SmartUpdater.Xtra"))
             {
