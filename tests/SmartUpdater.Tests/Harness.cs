@@ -104,8 +104,17 @@ namespace SmartUpdater.Tests
             Until(() => (dialog = Windows(pattern).FirstOrDefault()) != null, 60, () => "no " + button + " dialog appeared; " + Shown() +
                 (_program.HasExited ? "; the program ended with " + _program.ExitCode + ": " + _programErrors.Result : "; the program runs"));
             Thread.Sleep(300);
-            Xdotool("mousemove --window " + dialog + " 10 5 click 1");
-            Until(() => !Windows(pattern).Contains(dialog), 30, () => "the dialog stayed open");
+            // Now and then a click is lost (seen on a cold start): click again while the dialog stays.
+            DateTime clicked = DateTime.MinValue;
+            Until(() =>
+            {
+                if (DateTime.Now - clicked > TimeSpan.FromSeconds(5))
+                {
+                    Xdotool("mousemove --window " + dialog + " 10 5 click 1");
+                    clicked = DateTime.Now;
+                }
+                return !Windows(pattern).Contains(dialog);
+            }, 30, () => "the dialog stayed open");
         }
 
         public bool WindowShown(string title) => Windows("^" + title + "$").Any();
